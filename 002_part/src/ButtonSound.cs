@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ButtonSound : MonoBehaviour {
+	// Set when a vehicle comes in, for its sound.
+	public static bool gameSoundFunCall;
+}

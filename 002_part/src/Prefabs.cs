@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public struct Prefabs {
+	public GameObject windowMainMenu;
+	public GameObject windowPreClose;
+}

@@ -1,0 +1,4 @@
+// Stand-in for NGUI's NGUITools: the volume that its sounds play at.
+public static class NGUITools {
+	public static float soundVolume = 1;
+}

@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The engine's state is global: one test at a time.
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>
+/// Plays the player's start in this process, in a new home, and keeps what it prints and logs.
+/// </summary>
+static class Run {
+	public static StringWriter log, output;
+	public static string home;
+
+	public static void Launch () {
+		home = Directory.CreateTempSubdirectory ().FullName;
+		Environment.SetEnvironmentVariable ("HOME", home);
+		Relaunch ();
+	}
+
+	public static void Relaunch () {
+		log = new StringWriter ();
+		output = new StringWriter ();
+		Console.SetError (log);
+		Console.SetOut (output);
+		Player.Start ();
+	}
+
+	// Plays the lines; false once the game has quit.
+	public static bool Do (params string[] lines) {
+		bool on = true;
+		foreach (string line in lines) {
+			on = Player.Do (line);
+		}
+		return on;
+	}
+
+	public static string Show () {
+		int at = output.GetStringBuilder ().Length;
+		Player.Do ("show");
+		return output.ToString ().Substring (at);
+	}
+
+	public static string Text (string name) {
+		return GameObject.Find (name).GetComponent<Text> ().text;
+	}
+}
