@@ -26,6 +26,7 @@ public static class Player {
 		Engine.scenes["Game"] = Game;
 		Engine.scenes["Loading"] = () => Obj ("loading", null).tag = "LOADING";
 		Engine.scenes["MainMenu"] = MainMenu;
+		Engine.scenes["Level001"] = Level001;
 		Engine.Launch ("Game");
 	}
 
@@ -148,5 +149,73 @@ public static class Player {
 		Text news = Txt ("newsText", null, "News");
 		news.gameObject.AddComponent<DataLoader> ().myTextGameObject = news;
 		Txt ("counterText", null, "").gameObject.AddComponent<dummyScript> ();
+	}
+
+	// The road runs along +z from the start marker to the finish, with a crown every 20 units.
+	static void Level001 () {
+		vehicleSelectionScript v = Obj ("vehicleSelectionScript", null).AddComponent<vehicleSelectionScript> ();
+		v.vehiclesPrefab = new GameObject[5];
+		for (int i = 0; i < 5; i++) {
+			GameObject root = Obj ("VEHICLE-0" + i, null);
+			GameObject body = Obj ("VEHICLE", root);
+			body.AddComponent<Rigidbody> ();
+			body.AddComponent<Collider> ();
+			body.AddComponent<BikeFuel> ();
+			v.vehiclesPrefab[i] = Engine.Prefab (root);
+		}
+		v.skidMarksPrefab = Engine.Prefab (Obj ("skidMarks", null));
+		v.vehiclePosition = Obj ("vehiclePosition", null).transform;
+		v.fuelPosition = Obj ("fuelPosition", null).transform;
+		v.bikeFuelWindow = Obj ("bikeFuelWindow", null);
+		v.reFuelText = Txt ("reFuelText", v.bikeFuelWindow, "");
+		v.reFuelSlider = Obj ("reFuelSlider", v.bikeFuelWindow).AddComponent<Slider> ();
+		v.bikeFuelText = Txt ("bikeFuelText", v.bikeFuelWindow, "Out of fuel: refuelling").gameObject;
+		v.bikeFuelContinuButton = Btn ("bikeFuelButtonContinue", v.bikeFuelWindow, v);
+		v.bikeFuelWindow.SetActive (false);
+		v.messageText = Txt ("messageText", null, "");
+		v.guiControlsWindow = Obj ("vehicleControlsWindowGUI", null);
+		Btn ("throttle", v.guiControlsWindow, null);
+		Txt ("starsText", null, "");
+		Txt ("KilometersText", null, "");
+		Txt ("fuelPercentageText", null, "");
+		Obj ("fuelSlider", null).AddComponent<Slider> ();
+
+		ButtonPause p = Obj ("ButtonPause", null).AddComponent<ButtonPause> ();
+		p.pause = Btn ("Pause", p.gameObject, p);
+		p.play = Btn ("Play", p.gameObject, p);
+		p.buttonShowGarrage = Btn ("showGarrage", p.gameObject, p);
+		p.windowGarrage = Obj ("windowGarrage", p.gameObject);
+		p.buttonHideGarrage = Btn ("hideGarrage", p.windowGarrage, p);
+		string[] handlers = { "vehicleZero", "vehicleOne", "vehicleTwo", "vehicleThree", "vehicleFour" };
+		v.lockIcons = new GameObject[5];
+		for (int i = 0; i < 5; i++) {
+			v.lockIcons[i] = Obj ("lockIcon", Btn (handlers[i], p.windowGarrage, v));
+		}
+		p.buttonShowSettings = Btn ("showSettings", p.gameObject, p);
+		p.windowSettings = Obj ("windowSettings", p.gameObject);
+		p.buttonHideSettings = Btn ("hideSettings", p.windowSettings, p);
+		Btn ("BackToMenu", p.windowSettings, Singleton<GameManager>.Instance);
+
+		Obj ("Example", null).AddComponent<Example> ().guiControls = v.guiControlsWindow;
+		Obj ("CaptureAndSave", null).AddComponent<CaptureAndSave> ();
+		GameObject finish = Obj ("finish", null);
+		finish.transform.position = new Vector3 (0, 0, 5000);
+		finish.AddComponent<Collider> ().radius = 5;
+		GameObject d = Obj ("Distance", null);
+		d.AddComponent<Rigidbody> ();
+		Distance distance = d.AddComponent<Distance> ();
+		distance.textObject = Txt ("distanceText", null, "");
+		distance.Object_to_follow = v.fuelPosition;
+		distance.Target_to_look_at = finish.transform;
+		Obj ("MainCamera", null);
+		Obj ("sky", null).AddComponent<RealSky> ();
+		for (int z = 20; z < 5000; z += 20) {
+			GameObject crown = Obj ("crown", null);
+			crown.tag = "STAR";
+			crown.transform.position = new Vector3 (0, 0, z);
+			Collider c = crown.AddComponent<Collider> ();
+			c.isTrigger = true;
+			c.radius = 2;
+		}
 	}
 }

@@ -15,7 +15,7 @@ public class CaptureAndSave : MonoBehaviour {
 			if (CaptureAndSaveEventListener.onError != null) CaptureAndSaveEventListener.onError("Invalid size " + width + " x " + height);
 			return;
 		}
-		string folder = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
+		string folder = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures, Environment.SpecialFolderOption.DoNotVerify);
 		Directory.CreateDirectory(folder);
 		string path = Path.Combine(folder, "Screenshot_" + DateTime.Now.ToString("yyyyMMdd_HHmmss_fff") + ".bmp");
 		// A 24-bit BMP: its headers, then black rows padded to four bytes.

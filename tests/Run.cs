@@ -14,10 +14,18 @@ static class Run {
 	public static StringWriter log, output;
 	public static string home;
 
-	public static void Launch () {
+	// saved holds lines of the save file, as an earlier launch would have left them.
+	public static void Launch (params string[] saved) {
 		home = Directory.CreateTempSubdirectory ().FullName;
 		Environment.SetEnvironmentVariable ("HOME", home);
+		File.WriteAllLines (Path.Combine (home, ".playerprefs"), saved);
 		Relaunch ();
+	}
+
+	// Launches and taps playButton into Level001.
+	public static void Play (params string[] saved) {
+		Launch (saved);
+		Do ("wait 1", "tap playButton", "wait 1");
 	}
 
 	public static void Relaunch () {

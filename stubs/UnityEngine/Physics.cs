@@ -67,7 +67,8 @@ namespace UnityEngine {
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
 			Vector3 o = ray.origin - transform.position;
 			float b = Vector3.Dot(o, ray.direction);
-			float d = b * b - Vector3.Dot(o, o) + radius * radius;
+			Vector3 closest = o - ray.direction * b;
+			float d = radius * radius - Vector3.Dot(closest, closest);
 			hitInfo.distance = d < 0 ? 0 : -b - (float)Math.Sqrt(d);
 			return d >= 0 && hitInfo.distance >= 0 && hitInfo.distance <= maxDistance;
 		}
