@@ -14,8 +14,9 @@ static class Run {
 	public static StringWriter log, output;
 	public static string home;
 
-	// saved holds lines of the save file, as an earlier launch would have left them.
+	// The last game quits first. saved holds lines of the save file, as an earlier launch would have left them.
 	public static void Launch (params string[] saved) {
+		Application.Quit ();
 		home = Directory.CreateTempSubdirectory ().FullName;
 		Environment.SetEnvironmentVariable ("HOME", home);
 		File.WriteAllLines (Path.Combine (home, ".playerprefs"), saved);
