@@ -37,7 +37,6 @@ namespace UnityEngine {
 
 		public static void Quit() {
 			Engine.Clear(true);
-			PlayerPrefs.Save();
 			Engine.quit = true;
 		}
 	}
