@@ -75,7 +75,9 @@ public class LevelTests {
 		Task.Run (() => {
 			using (TcpClient client = listener.AcceptTcpClient ()) {
 				NetworkStream stream = client.GetStream ();
-				stream.Read (new byte[4096], 0, 4096);
+				var request = new StreamReader (stream);
+				while (!string.IsNullOrEmpty (request.ReadLine ())) {
+				}
 				byte[] answer = System.Text.Encoding.ASCII.GetBytes ("HTTP/1.1 200 OK\r\nContent-Length: 12\r\nConnection: close\r\n\r\nRoad is open");
 				stream.Write (answer, 0, answer.Length);
 			}
