@@ -77,9 +77,6 @@ public static class Player {
 				}
 			}
 			break;
-		default:
-			Console.WriteLine ("commands: wait S, key K, tap B, drive S, show");
-			break;
 		}
 		return !Engine.quit;
 	}
