@@ -53,10 +53,18 @@ public class DriveTests {
 		Run.Do ("wait 3.1");
 		Assert.Equal ("", Run.Text ("messageText"));
 		Vector3 stood = GameObject.Find ("VEHICLE").transform.position;
+		// The new vehicle starts with no slider or kilometres label and looks each up until it is there.
+		GameObject slider = GameObject.Find ("fuelSlider");
+		slider.SetActive (false);
+		GameObject.Find ("KilometersText").SetActive (false);
 		Run.Do ("tap vehicleOne", "wait 0.1");
 		Assert.Null (GameObject.Find ("VEHICLE-00(Clone)"));
 		Assert.Equal (stood, GameObject.Find ("VEHICLE-01(Clone)").transform.position);
 		Assert.Contains ("currentVehicle=1", File.ReadAllText (Path.Combine (Run.home, ".playerprefs")));
+		slider.SetActive (true);
+		Run.log.GetStringBuilder ().Clear ();
+		Run.Do ("wait 0.1");
+		Assert.DoesNotContain ("Exception", Run.log.ToString ());
 	}
 
 	[Fact]

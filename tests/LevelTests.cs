@@ -33,7 +33,10 @@ public class LevelTests {
 
 	[Fact]
 	public void QuitDialogOpensOnceStopsTimeAndClosesOrQuits () {
-		Run.Play ();
+		// The menu has no controls to bring back.
+		Run.Launch ();
+		Run.Do ("wait 1", "key Escape", "tap exitNoButton", "wait 0.1", "tap playButton", "wait 1");
+		Assert.DoesNotContain ("Exception", Run.log.ToString ());
 		GameObject controls = GameObject.Find ("vehicleControlsWindowGUI");
 		foreach (string close in new[] { "key Escape", "tap exitNoButton" }) {
 			Run.Do ("key Escape", "key Z");

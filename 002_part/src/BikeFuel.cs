@@ -73,12 +73,14 @@ public class BikeFuel : MonoBehaviour {
 
 	// Formulas for Distance below
 	void Update(){
-		if (findKilometerText == null) {
+		if (kilometersText == null) {
 			findKilometerText = GameObject.Find ("KilometersText");
-			kilometersText = findKilometerText.GetComponent<Text> ();
+			if (findKilometerText) {
+				kilometersText = findKilometerText.GetComponent<Text> ();
+			}
 		}
 
-		if (findStarsText == null) {
+		if (starsText == null) {
 			findStarsText = GameObject.Find ("starsText");
 			starsText = findStarsText.GetComponent<Text> ();
 
@@ -87,13 +89,13 @@ public class BikeFuel : MonoBehaviour {
 		
 
 
-		if (fuelPercentageTextGameObject == null) {
+		if (fuelercentageText == null) {
 			fuelPercentageTextGameObject = GameObject.Find ("fuelPercentageText");
 			
 			fuelercentageText = fuelPercentageTextGameObject.GetComponent<Text>();
 		}
 		
-		if (fuelSliderGameObject == null) {
+		if (fuelSlider == null) {
 			fuelSliderGameObject = GameObject.Find ("fuelSlider");
 			
 			fuelSlider = fuelSliderGameObject.GetComponent<Slider>();

@@ -127,7 +127,10 @@ public class GameManager : Singleton<GameManager> {
 		if(guiCheck)
 		{
 			guiCheck = false;
-			guiIcons.SetActive(true);
+			if(guiIcons)
+			{
+				guiIcons.SetActive(true);
+			}
 		}
 
 
