@@ -7,9 +7,9 @@ using UnityEngine.UI;
 /// </summary>
 public class BikeFuel : MonoBehaviour {
 	public AudioClip crownPickUpAudioClip;
-	private AudioSource crownPickUPAudioSource;
+	private AudioSource crownPickUpAudioSource;
 	
-	float powerShift;
+	float fuelLevel;
 	int gearst;
 	GameObject vehicleSelection;
 	vehicleSelectionScript script;
@@ -23,18 +23,18 @@ public class BikeFuel : MonoBehaviour {
 	Vector3 lastPosition;
 	GameObject fuelPercentageTextGameObject;
 	GameObject fuelSliderGameObject;
-	Text fuelercentageText;
+	Text fuelPercentageText;
 	Slider fuelSlider;
 	int vehicleSpeed;
 
 
 	void Start () {
 		// For Sound and their appropriate pitch
-		crownPickUPAudioSource = gameObject.AddComponent<AudioSource>();
+		crownPickUpAudioSource = gameObject.AddComponent<AudioSource>();
 		crownPickUpAudioClip = Resources.Load("coin") as AudioClip;
 		PlayerInfo.Init ();
-		// powerShift is the fuel level from 0 to 100, shown as a percentage.
-		powerShift = PlayerInfo.fuelValue;
+		// The fuel level runs from 0 to 100, shown as a percentage.
+		fuelLevel = PlayerInfo.fuelValue;
 
 				starsCollected = PlayerInfo.stars;
 				savedDistance = PlayerInfo.kilometers;
@@ -54,10 +54,10 @@ public class BikeFuel : MonoBehaviour {
 
 			fuelSlider = fuelSliderGameObject.GetComponent<Slider>();
 
-			fuelercentageText = fuelPercentageTextGameObject.GetComponent<Text>();
+			fuelPercentageText = fuelPercentageTextGameObject.GetComponent<Text>();
 
-			fuelSlider.value = powerShift;
-			fuelercentageText.text = fuelSlider.value.ToString() + "%";
+			fuelSlider.value = fuelLevel;
+			fuelPercentageText.text = fuelSlider.value.ToString() + "%";
 
 			starsText = findStarsText.GetComponent<Text>();
 
@@ -89,10 +89,10 @@ public class BikeFuel : MonoBehaviour {
 		
 
 
-		if (fuelercentageText == null) {
+		if (fuelPercentageText == null) {
 			fuelPercentageTextGameObject = GameObject.Find ("fuelPercentageText");
 			
-			fuelercentageText = fuelPercentageTextGameObject.GetComponent<Text>();
+			fuelPercentageText = fuelPercentageTextGameObject.GetComponent<Text>();
 		}
 		
 		if (fuelSlider == null) {
@@ -101,8 +101,8 @@ public class BikeFuel : MonoBehaviour {
 			fuelSlider = fuelSliderGameObject.GetComponent<Slider>();
 		}
 		
-		fuelSlider.value = powerShift;
-		fuelercentageText.text = fuelSlider.value.ToString () + "%";
+		fuelSlider.value = fuelLevel;
+		fuelPercentageText.text = fuelSlider.value.ToString () + "%";
 
 		starsText.text = starsCollected.ToString ();
 
@@ -144,28 +144,28 @@ public class BikeFuel : MonoBehaviour {
 
 		// Fuel drains 1 unit per second only while speed is above 1, so a full tank lasts about
 		// 100 seconds of driving.
-		if (vehicleSpeed > 1 && powerShift > 0) {
-			powerShift -= Time.deltaTime;
-			if (powerShift%2 == 0){
-				powerShift-= 2;
+		if (vehicleSpeed > 1 && fuelLevel > 0) {
+			fuelLevel -= Time.deltaTime;
+			if (fuelLevel%2 == 0){
+				fuelLevel-= 2;
 			}
 		}
 
 		// Fuel is reset to full here, before the refuel screen destroys this vehicle. The
 		// respawned vehicle then starts at 100.
-		if (powerShift < 1) {
-			powerShift = 100;
+		if (fuelLevel < 1) {
+			fuelLevel = 100;
 			vehicleSelectionScript.bikeFuel = true;
 		}
-		PlayerInfo.fuelValue = powerShift;
+		PlayerInfo.fuelValue = fuelLevel;
 
 	}
 
 	void OnTriggerEnter(Collider other){
 		if (other.tag == "STAR") {
-			crownPickUPAudioSource.panLevel = 0f;
-			crownPickUPAudioSource.pitch = 2f;
-			crownPickUPAudioSource.PlayOneShot(crownPickUpAudioClip); // Sound Call
+			crownPickUpAudioSource.panLevel = 0f;
+			crownPickUpAudioSource.pitch = 2f;
+			crownPickUpAudioSource.PlayOneShot(crownPickUpAudioClip); // Sound Call
 			other.gameObject.SetActive(false);
 			starsCollected += 1;
 			PlayerInfo.stars = starsCollected;
