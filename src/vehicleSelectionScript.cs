@@ -38,8 +38,7 @@ public class vehicleSelectionScript : MonoBehaviour {
 	string vehicleName = string.Empty;
 	int currentVehicle;
 	int totalVehicles;
-	int 
-	unlockedVehicles;
+	int unlockedVehicles;
 	Vector3 dummyPosition = new Vector3 (0f, 0f, 0f);
 
 	// Use this for initialization We call this method alot for diferent functions like instanting a gameobject or enabling something, disabling or calling upon a scripts variable
@@ -185,15 +184,15 @@ public class vehicleSelectionScript : MonoBehaviour {
 	}
 
 
-	IEnumerator showInterstitial(float b){
+	IEnumerator showInterstitial(float delay){
 		// Wait until the bike has stopped moving after explosing and displays the interstitial
-		yield return new WaitForSeconds (b);
+		yield return new WaitForSeconds (delay);
 		gm.interStitialCheck = true;
 		gm.showInterstitial ();
 	}
-	IEnumerator waitForRefuel(float a){
+	IEnumerator waitForRefuel(float delay){
 		// WAit until the bike is done with refuel and we get a countine button to press so the user is ready to move 
-		yield return new WaitForSeconds (a);
+		yield return new WaitForSeconds (delay);
 		bikeFuelText.SetActive (false);
 		bikeFuelContinuButton.SetActive (true);
 	}
