@@ -7,8 +7,7 @@ public class ButtonRateMe : MonoBehaviour
 	public void exitRateMeButton()
 	{
 		// Opens the Android store page for the app with this package name.
-		string appId =  "market://details?id=" + packageName;  
-		Application.OpenURL (appId);
+		Application.OpenURL ("market://details?id=" + packageName);
 		
 	}
 	

@@ -20,7 +20,7 @@ public class DataLoader : MonoBehaviour {
 		// was.
 		yield return www;
 		if (www.error == null) {
-			answer = www.text.ToString ();
+			answer = www.text;
 			myTextGameObject.text = answer;
 		} else {
 			
