@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class dummyScript : MonoBehaviour
 {
 	Text myText;
-	float x;
+	float count;
 	bool check;
 
 	// Use this for initialization
@@ -16,14 +16,13 @@ public class dummyScript : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		int value = (int)x;
-		myText.text = "" + value;
+		myText.text = "" + (int)count;
 
-		if (x < 100) {
+		if (count < 100) {
 			// Scaled by frame time, so about ten per second at any frame rate.
-			x += Time.deltaTime * 10;
-			if (x % 2 == 0) {
-				x++;
+			count += Time.deltaTime * 10;
+			if (count % 2 == 0) {
+				count++;
 			}
 		}
 	}
